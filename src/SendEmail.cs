@@ -53,9 +53,7 @@ namespace SendEmail
                         {
                             if (System.IO.File.Exists(sAttachmentPath[jCnt].Trim()))
                             {
-                                // Each accepted path replaces the previous one in
-                                // AttachmentPathName, so with several existing files only the last
-                                // one is set.
+                                objMAPIMessageObj.AttachmentIndex = objMAPIMessageObj.AttachmentCount;
                                 objMAPIMessageObj.AttachmentPathName = sAttachmentPath[jCnt].Trim();
                             }
                         }
