@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Text;
 using Xunit;
@@ -8,24 +7,8 @@ using Xunit;
 
 namespace SendEmail.Tests
 {
-    public class ClientEmailTests : IDisposable
+    public class ClientEmailTests : AttachmentFolderTests
     {
-        private readonly string sFolder = Directory.CreateTempSubdirectory().FullName;
-        private readonly string sFirstFile, sSecondFile;
-
-        public ClientEmailTests()
-        {
-            sFirstFile = Path.Combine(sFolder, "one.txt");
-            sSecondFile = Path.Combine(sFolder, "two.txt");
-            File.WriteAllText(sFirstFile, "one");
-            File.WriteAllText(sSecondFile, "two");
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(sFolder, true);
-        }
-
         [Fact]
         public void OutLookMailSendAttachesEveryExistingFile()
         {

@@ -9,26 +9,20 @@ using Xunit;
 
 namespace SendEmail.Tests
 {
-    public class SMTPEmailTests : IDisposable
+    public class SMTPEmailTests : AttachmentFolderTests
     {
         private readonly SimpleSmtpServer objServer = Configuration.Configure().WithAddress(IPAddress.Loopback).WithRandomPort().Build();
-        private readonly string sFolder = Directory.CreateTempSubdirectory().FullName;
-        private readonly string sFirstFile, sSecondFile;
         private readonly clsSMTPEmail objSMTPEmail;
 
         public SMTPEmailTests()
         {
-            sFirstFile = Path.Combine(sFolder, "one.txt");
-            sSecondFile = Path.Combine(sFolder, "two.txt");
-            File.WriteAllText(sFirstFile, "one");
-            File.WriteAllText(sSecondFile, "two");
             objSMTPEmail = new clsSMTPEmail("localhost", objServer.Configuration.Port.ToString(), "user", "secret", "False", "N");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             objServer.Stop();
-            Directory.Delete(sFolder, true);
+            base.Dispose();
         }
 
         private MailMessage ReceivedMessage()
