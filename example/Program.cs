@@ -23,10 +23,6 @@ namespace SendEmail.Example
 
             clsSMTPEmail objSMTPEmail = new clsSMTPEmail("localhost", objServer.Configuration.Port.ToString(), "user", "secret", "False", "N");
             PrintResult("SMTP MailSend", objSMTPEmail.MailSend("me@x.test", "a@x.test;b@x.test", "Folder", new StringBuilder("Every file in the folder"), sFolder));
-            // MailSend leaves its SmtpClient undisposed, so the connection stays open until the
-            // client is collected, and netDumbster serves one connection at a time.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
             PrintResult("SMTP MailSendFile", objSMTPEmail.MailSendFile("me@x.test", "a@x.test;b@x.test", "Files", new StringBuilder("The listed files"), sAttachmentPath));
             foreach (SmtpMessage objMessage in objServer.ReceivedEmail.OrderBy(m => m.Subject))
                 Console.WriteLine("  arrived at the SMTP server: to " + string.Join(", ", objMessage.ToAddresses.Select(a => a.Address)) + ", subject " + objMessage.Subject + ", " + MailMessageMimeParser.ParseMessage(objMessage.Data).Attachments.Count + " attachments");

@@ -30,10 +30,11 @@ namespace SendEmail
         public string MailSend(string sFromAddress, string sToEmailID, string sSubject, StringBuilder sBody, string[] sAttachmentPath)
         {
             string strResult = "";
+            MSMAPI.MAPISessionClass objMAPISessionObj = null;
             try
             {
 
-                MSMAPI.MAPISessionClass objMAPISessionObj = new MSMAPI.MAPISessionClass();
+                objMAPISessionObj = new MSMAPI.MAPISessionClass();
                 MSMAPI.MAPIMessagesClass objMAPIMessageObj = new MSMAPI.MAPIMessagesClass();
 
                 // SignOn uses the default MAPI profile of the desktop mail client and may prompt
@@ -71,6 +72,11 @@ namespace SendEmail
                 // Any COM or MAPI error is returned as trimmed message text; an empty result means
                 // the send was handed off.
                 strResult = ex.Message.Trim();
+            }
+            finally
+            {
+                // The session that SignOn opened is closed whether or not the mail was sent.
+                if (objMAPISessionObj != null && objMAPISessionObj.SessionID != 0) objMAPISessionObj.SignOff();
             }
             return strResult;
         }
@@ -214,7 +220,7 @@ namespace SendEmail
                 // exception text by the catch.
                 if (sToEmailID.Trim() != "")
                 {
-                    System.Net.Mail.MailMessage mailMessage = new System.Net.Mail.MailMessage();
+                    using System.Net.Mail.MailMessage mailMessage = new System.Net.Mail.MailMessage();
                     mailMessage.Priority = MailPriority.High;
                     // The body is always sent as HTML, so plain text with line breaks will show as
                     // one run of text unless it carries markup.
@@ -263,7 +269,7 @@ namespace SendEmail
                     else
                         mailMessage.To.Add(new MailAddress(sToEmail));
 
-                    SmtpClient smtpClient = new SmtpClient();
+                    using SmtpClient smtpClient = new SmtpClient();
                     smtpClient.Host = strHost;
                     smtpClient.Port = intPort;
                     smtpClient.Credentials = new NetworkCredential(strUserName, strPassword);
@@ -303,7 +309,7 @@ namespace SendEmail
             {
                 if (sToEmailID.Trim() != "")
                 {
-                    System.Net.Mail.MailMessage mailMessage = new System.Net.Mail.MailMessage();
+                    using System.Net.Mail.MailMessage mailMessage = new System.Net.Mail.MailMessage();
                     mailMessage.Priority = MailPriority.High;
                     mailMessage.IsBodyHtml = true;
                     mailMessage.Subject = sSubject.Trim();
@@ -341,7 +347,7 @@ namespace SendEmail
                         mailMessage.To.Add(new MailAddress(sToEmail));
 
 
-                    SmtpClient smtpClient = new SmtpClient();
+                    using SmtpClient smtpClient = new SmtpClient();
                     smtpClient.Host = strHost;
                     smtpClient.Port = intPort;
                     smtpClient.Credentials = new NetworkCredential(strUserName, strPassword);

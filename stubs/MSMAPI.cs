@@ -22,6 +22,14 @@ namespace MSMAPI
         {
             SessionID = ++intLastSessionID;
         }
+
+        /// <summary>
+        /// Description			: Signs off, so the session no longer has an ID
+        /// </summary>
+        public void SignOff()
+        {
+            SessionID = 0;
+        }
     }
     #endregion
 

@@ -45,6 +45,8 @@ namespace SendEmail.Tests
             Assert.True(objMessage.IsBodyHtml);
             Assert.Contains("<b>Body</b>", objMessage.Body);
             Assert.Equal(new[] { "one.txt", "two.txt" }, objMessage.Attachments.Select(a => a.Name).OrderBy(n => n));
+            // The attached files are released once the mail is sent.
+            File.Open(sFirstFile, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
 
         [Fact]
@@ -56,6 +58,10 @@ namespace SendEmail.Tests
 
             Assert.Equal("", strResult);
             Assert.Equal(new[] { "one.txt", "two.txt" }, ReceivedMessage().Attachments.Select(a => a.Name));
+            File.Open(sSecondFile, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+            // The connection is closed after each mail, so netDumbster, which serves one at a
+            // time, takes the next one.
+            Assert.Equal("", objSMTPEmail.MailSendFile("me@x.test", "a@x.test", "Again", new StringBuilder("Body"), new string[0]));
         }
 
         [Fact]
