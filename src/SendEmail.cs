@@ -128,9 +128,9 @@ namespace SendEmail
                 memo.ReplaceItemValue("postDate", System.DateTime.Now.ToShortDateString());
                 // Form "memo" makes Notes display and route the document as an ordinary mail
                 // message.
-                NotesItem f = memo.ReplaceItemValue("Form", "memo");
+                memo.ReplaceItemValue("Form", "memo");
                 //Set subject (optional, required for manual memo).
-                NotesItem subject = memo.ReplaceItemValue("Subject", sSubject);
+                memo.ReplaceItemValue("Subject", sSubject);
 
                 //A rich text item will look better than a text item.
                 NotesRichTextItem body = memo.CreateRichTextItem("Body");
