@@ -240,8 +240,7 @@ namespace SendEmail
                             {
                                 for (int i = 0; i < oFileName.Length; i++)
                                 {
-                                    string sFileName = oFileName[i];
-                                    mailMessage.Attachments.Add(new Attachment(sFileName));
+                                    mailMessage.Attachments.Add(new Attachment(oFileName[i]));
                                 }
                             }
                         }
@@ -249,10 +248,9 @@ namespace SendEmail
 
                     mailMessage.From = new MailAddress(sFromAddress);
 
-                    string sToEmail = sToEmailID;
                     // Recipients are separated by semicolons here, whereas the Lotus class splits
                     // on commas, so one recipient string cannot serve both classes.
-                    string[] strToEmailArray = sToEmail.Split(';');
+                    string[] strToEmailArray = sToEmailID.Split(';');
 
                     // A single address with no semicolon goes in untrimmed, so surrounding spaces
                     // reach MailAddress as they are; in the multi-address branch, blank entries
@@ -267,7 +265,7 @@ namespace SendEmail
                         }
                     }
                     else
-                        mailMessage.To.Add(new MailAddress(sToEmail));
+                        mailMessage.To.Add(new MailAddress(sToEmailID));
 
                     using SmtpClient smtpClient = new SmtpClient();
                     smtpClient.Host = strHost;
@@ -331,8 +329,7 @@ namespace SendEmail
 
                     mailMessage.From = new MailAddress(sFromAddress);
 
-                    string sToEmail = sToEmailID;
-                    string[] strToEmailArray = sToEmail.Split(';');
+                    string[] strToEmailArray = sToEmailID.Split(';');
 
                     if (strToEmailArray.Length > 1)
                     {
@@ -344,7 +341,7 @@ namespace SendEmail
                         }
                     }
                     else
-                        mailMessage.To.Add(new MailAddress(sToEmail));
+                        mailMessage.To.Add(new MailAddress(sToEmailID));
 
 
                     using SmtpClient smtpClient = new SmtpClient();
